@@ -25,7 +25,7 @@ namespace ImageToPng
                 string inputFilePat = Path.Combine(fileName, filename + ".png");
                 // Setting the RasterizationOptions to set the page size when converting the drawing to PNG
                 CadRasterizationOptions rasterizationOptions = new CadRasterizationOptions();
-                Image originalImage = Image.Load(filePath);
+                using Image originalImage = Image.Load(filePath);
                 // The output is always a 1400 by 650 page; with NoScaling false and automatic
                 // layout scaling on, the drawing is scaled to fit it.
                 rasterizationOptions.PageWidth = 1400;

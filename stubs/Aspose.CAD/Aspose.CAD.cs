@@ -15,7 +15,7 @@ namespace Aspose.CAD
         }
     }
 
-    public class Image
+    public class Image : IDisposable
     {
         private Image()
         {
@@ -39,6 +39,11 @@ namespace Aspose.CAD
             {
                 new ImageWriter().WritePng(blankPage, width, height, ColorComponents.RedGreenBlue, output);
             }
+        }
+
+        // Load holds no file open, so there is nothing to release.
+        public void Dispose()
+        {
         }
     }
 }
