@@ -1,6 +1,5 @@
 using System.IO;
 using Aspose.CAD;
-using Aspose.CAD.FileFormats.Cad.CadObjects;
 using Aspose.CAD.ImageOptions;
 using System;
 
@@ -18,11 +17,10 @@ namespace ImageToPng
                 MemoryStream asposeLicense = new MemoryStream(Convert.FromBase64String("BASE64_ENCODED_LICENSE_PLACEHOLDER"));
                 objLicense.SetLicense(asposeLicense);
                 #endregion
-                // Despite its name this holds the source directory; the PNG goes beside the input,
-                // replacing any existing file of that name.
-                string fileName = Path.GetDirectoryName(filePath);
+                // The PNG goes beside the input, replacing any existing file of that name.
+                string directoryName = Path.GetDirectoryName(filePath);
                 string filename = Path.GetFileNameWithoutExtension(filePath);
-                string inputFilePat = Path.Combine(fileName, filename + ".png");
+                string outputFilePath = Path.Combine(directoryName, filename + ".png");
                 // Setting the RasterizationOptions to set the page size when converting the drawing to PNG
                 CadRasterizationOptions rasterizationOptions = new CadRasterizationOptions();
                 using Image originalImage = Image.Load(filePath);
@@ -32,11 +30,10 @@ namespace ImageToPng
                 rasterizationOptions.PageHeight = 650;
                 rasterizationOptions.AutomaticLayoutsScaling = true;
                 rasterizationOptions.NoScaling = false;
-                rasterizationOptions.AutomaticLayoutsScaling = true;
                 PngOptions imageOptions = new PngOptions();
                 imageOptions.VectorRasterizationOptions = rasterizationOptions; // - Optional, if vector image is source
                 // Saving the vector file as PNG using specified options
-                originalImage.Save(inputFilePat, imageOptions);
+                originalImage.Save(outputFilePath, imageOptions);
             }
             catch (Exception)
             {

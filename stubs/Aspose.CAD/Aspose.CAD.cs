@@ -63,11 +63,3 @@ namespace Aspose.CAD.ImageOptions
         public CadRasterizationOptions VectorRasterizationOptions { get; set; }
     }
 }
-
-namespace Aspose.CAD.FileFormats.Cad.CadObjects
-{
-    // Holds no members: it makes the namespace that CADConvert imports visible to the compiler.
-    internal class CadObject
-    {
-    }
-}
