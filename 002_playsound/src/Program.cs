@@ -1,7 +1,6 @@
 using System;
 using System.Runtime.InteropServices;
 using System.IO;
-using System.IO.Compression;
 
 namespace playsound
 {
@@ -19,15 +18,14 @@ namespace playsound
             {
                 // The executable's own path is used rather than the working directory, so the
                 // sound is found wherever the program is launched from.
-                string currentDirectory = System.Diagnostics.Process.GetCurrentProcess().MainModule.FileName;
-                currentDirectory = Path.GetDirectoryName(currentDirectory);
-                string soundFilePath = Path.Combine(currentDirectory, "completehint.wav");
+                string executableDirectory = Path.GetDirectoryName(System.Diagnostics.Process.GetCurrentProcess().MainModule.FileName);
+                string soundFilePath = Path.Combine(executableDirectory, "completehint.wav");
 
                 // SND_ASYNC is left out, so PlaySound blocks until the sound ends; with the async
                 // flag Main would return and the process exit before playback finished.
                 PlaySound(soundFilePath, IntPtr.Zero, SND_FILENAME);
             }
-            catch (Exception ex)
+            catch (Exception)
             {
             }
         }
