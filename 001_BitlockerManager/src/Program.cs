@@ -1,5 +1,4 @@
 using System;
-using System.Linq;
 using System.Management;
 using Syromex.LocalRegister;
 using System.IO;
@@ -16,11 +15,11 @@ namespace BitlockerManager
             Environment.Exit(-1);
         }
         /// <summary>
-        /// Attempts a passphrase unlock on the first matching volume whose ProtectionStatus is 2.
+        /// Attempts a passphrase unlock on the first matching volume whose ProtectionStatus is Unknown.
         /// The method's return value is ignored, so a wrong passphrase is indistinguishable from
         /// success.
         /// </summary>
-        private static void doDencryptableVolume(String destLetter, String password)
+        private static void unlockEncryptableVolume(String destLetter, String password)
         {
             try
             {
@@ -44,7 +43,7 @@ namespace BitlockerManager
                     // ToLower on the drive letter matters because destLetter is lowercased in
                     // Main, so "E:" and "e:" match. Contains makes a bare "e" match "E:" too. A
                     // null DriveLetter throws here and ends the whole search.
-                    if ( WMI_BitlockCurrent["DriveLetter"].ToString().ToLower().Contains(destLetter) && (uint)WMI_BitlockCurrent["ProtectionStatus"]  == 2)
+                    if ( WMI_BitlockCurrent["DriveLetter"].ToString().ToLower().Contains(destLetter) && (uint)WMI_BitlockCurrent["ProtectionStatus"]  == (uint)ProtectionStatus.Unknown)
                         {
                         WMI_BitlockCurrent.InvokeMethod("UnlockWithPassphrase", new Object[]{password});
                         break;
@@ -59,7 +58,7 @@ namespace BitlockerManager
         }
         /// <summary>
         /// Returns true only when a volume whose letter contains destLetter reports
-        /// ProtectionStatus 2. Any query failure, or no match, yields false.
+        /// ProtectionStatus Unknown. Any query failure, or no match, yields false.
         /// </summary>
         private static bool volumeEncryption(string destLetter)
         {
@@ -80,7 +79,7 @@ namespace BitlockerManager
 
                 foreach (ManagementObject WMI_BitlockCurrent in CollBitlockerVol)
                 {
-                    if (WMI_BitlockCurrent["DriveLetter"].ToString().ToLower().Contains(destLetter) && (uint)WMI_BitlockCurrent["ProtectionStatus"] == 2)
+                    if (WMI_BitlockCurrent["DriveLetter"].ToString().ToLower().Contains(destLetter) && (uint)WMI_BitlockCurrent["ProtectionStatus"] == (uint)ProtectionStatus.Unknown)
                     {
                         return true;
                     }
@@ -129,7 +128,7 @@ namespace BitlockerManager
             // "Unknown code". Because the file sits beside the executable, a reader finds it
             // without being told a path.
             IniFile iFile = new IniFile(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "volumeencryption.ini"));
-            iFile.IniWriteValue("encryption", "value", resultValue.ToString());
+            iFile.IniWriteValue("encryption", "value", resultValue);
         }
     }
 }
